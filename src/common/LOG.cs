@@ -38,13 +38,14 @@ namespace ADS.common
         }
 
         /// <summary>
-        /// Ends the writer loop after its current pass and drops pending lines. No writer is
-        /// started again, so later messages are queued but never written.
+        /// Ends the writer loop and writes the pending lines at once, as the writer thread is
+        /// stopped with the window. No writer is started again, so later messages are queued but
+        /// never written.
         /// </summary>
         public static void close()
         {
             running = false;
-            messagequeue.Clear();
+            writequeue(messagequeue.Count);
         }
 
         private static void writelog(string tag, string message)
@@ -76,6 +77,17 @@ namespace ADS.common
                 // A pass runs every 150 ms and writes at most 20 lines, about 133 lines a second;
                 // anything faster backs up in the queue.
                 Thread.Sleep(150);
+                writequeue(20);
+            }
+        }
+
+        /// <summary>
+        /// Writes at most max queued lines; the writer thread and close take turns.
+        /// </summary>
+        private static void writequeue(int max)
+        {
+            lock (messagequeue)
+            {
                 int count = messagequeue.Count;
                 if (count > 0)
                 {
@@ -83,7 +95,7 @@ namespace ADS.common
                     // page.
                     using (StreamWriter writer = new StreamWriter(logpath, true, Encoding.Default))
                     {
-                        count = count > 20 ? 20 : count;
+                        count = count > max ? max : count;
                         for (int i = 0; i < count; i++)
                         {
                             object item = messagequeue.Dequeue();
