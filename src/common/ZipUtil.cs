@@ -41,24 +41,27 @@ namespace ADS.common
                     // Folder-only entries have an empty file name and only create the folder.
                     if (!string.IsNullOrEmpty(fileName))
                     {
-                        FileStream output = File.Create(Path.Combine(targetFolder, fileName));
-                        int size = 2048;
-                        byte[] buffer = new byte[2048];
-                        // Copies in 2 KB chunks until Read returns 0 at the end of the current
-                        // entry.
-                        while (true)
+                        // Closed even when a read fails, e.g. on a wrong password, so the next
+                        // unpack can write the same file again.
+                        using (FileStream output = File.Create(Path.Combine(targetFolder, fileName)))
                         {
-                            size = zipStream.Read(buffer, 0, buffer.Length);
-                            if (size > 0)
+                            int size = 2048;
+                            byte[] buffer = new byte[2048];
+                            // Copies in 2 KB chunks until Read returns 0 at the end of the current
+                            // entry.
+                            while (true)
                             {
-                                output.Write(buffer, 0, size);
-                            }
-                            else
-                            {
-                                break;
+                                size = zipStream.Read(buffer, 0, buffer.Length);
+                                if (size > 0)
+                                {
+                                    output.Write(buffer, 0, size);
+                                }
+                                else
+                                {
+                                    break;
+                                }
                             }
                         }
-                        output.Close();
                     }
                 }
             }
