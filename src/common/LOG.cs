@@ -13,6 +13,7 @@ namespace ADS.common
     class LOG
     {
         private static Queue messagequeue;
+        private static readonly object startlock = new object();
         private static bool running = true;
         /// <summary>
         /// Resolved on first use of LOG, so CacheUtil.setrunfolder has to run before any log call.
@@ -45,7 +46,10 @@ namespace ADS.common
         public static void close()
         {
             running = false;
-            writequeue(messagequeue.Count);
+            if (messagequeue != null)
+            {
+                writequeue(messagequeue.Count);
+            }
         }
 
         private static void writelog(string tag, string message)
@@ -56,18 +60,26 @@ namespace ADS.common
             {
                 Directory.CreateDirectory(logfolder);
             }
-            // The first message creates the queue and starts the one writer thread.
-            if (messagequeue == null)
+            // The first message creates the queue and starts the one writer thread, once even when
+            // several threads log first at the same time.
+            lock (startlock)
             {
-                messagequeue = new Queue();
-                ThreadsManager.instance().startThread(new ParameterizedThreadStart(writeinfo));
+                if (messagequeue == null)
+                {
+                    messagequeue = new Queue();
+                    ThreadsManager.instance().startThread(new ParameterizedThreadStart(writeinfo));
+                }
             }
             StringBuilder line = new StringBuilder("(");
             // Each line reads "(yyyy/MM/dd HH:mm:ss.ffff)[TAG]message".
             line.Append(DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss.ffff"));
             line.Append(")");
             line.Append("[" + tag + "]" + message);
-            messagequeue.Enqueue(line.ToString());
+            // The writer dequeues under the same lock.
+            lock (messagequeue)
+            {
+                messagequeue.Enqueue(line.ToString());
+            }
         }
 
         private static void writeinfo(object obj)

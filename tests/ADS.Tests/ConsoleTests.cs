@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -90,6 +91,29 @@ namespace ADS.Tests
             string line = "a test line " + Guid.NewGuid();
             LOG.info(line);
             Assert.That(waitFor(() => readLog().Contains("[INFO]" + line), 5));
+
+            // Lines logged from several threads at once all arrive.
+            string text = "from a thread " + Guid.NewGuid();
+            ManualResetEvent go = new ManualResetEvent(false);
+            Thread[] threads = new Thread[4];
+            for (int i = 0; i < threads.Length; i++)
+            {
+                threads[i] = new Thread(() =>
+                {
+                    go.WaitOne();
+                    for (int j = 0; j < 200; j++)
+                    {
+                        LOG.debug(text);
+                    }
+                });
+                threads[i].Start();
+            }
+            go.Set();
+            foreach (Thread thread in threads)
+            {
+                thread.Join();
+            }
+            Assert.That(waitFor(() => readLog().Split('\n').Count(l => l.Contains("[DEBUG]" + text)) == 800, 15));
         }
 
         [Test, Order(4)]
