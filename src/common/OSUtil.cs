@@ -219,8 +219,9 @@ namespace ADS.common
             string output = "";
             if (wait)
             {
-                process.WaitForExit();
+                // Read before waiting, or a script with more output than the pipe holds never exits.
                 output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
             }
             process.Close();
             return output;
@@ -243,8 +244,8 @@ namespace ADS.common
             process.Start();
             process.StandardInput.WriteLine(cmd + "&exit");
             process.StandardInput.AutoFlush = true;
-            process.WaitForExit();
             string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
             return output;
         }
 

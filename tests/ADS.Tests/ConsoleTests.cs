@@ -142,6 +142,9 @@ namespace ADS.Tests
             Assert.That(OSUtil.checkport(ConstantsKey.web_port), Is.True);
             Assert.That(button.Text, Is.EqualTo("Stop"));
 
+            // A stop script that prints more than a pipe holds.
+            string shutdown = Path.Combine(digital, "shutdown.bat");
+            File.WriteAllText(shutdown, File.ReadAllText(shutdown).Replace("exit 0", "head -c 200000 /dev/zero\nexit 0"));
             get<ServerManager>("manager").stop();
             Assert.That(waitFor(() => !form.Running && button.Enabled, 65));
             Assert.That(OSUtil.checkport(ConstantsKey.web_port), Is.False);
