@@ -102,14 +102,15 @@ namespace ADS.common
         {
             try
             {
-                // Ports 8586 and 3366 give netstat -ano|findstr " :8586 :3366". findstr treats
-                // space-separated words as alternatives, so a row with any of them matches.
-                StringBuilder order = new StringBuilder("netstat -ano|findstr \"");
+                // Ports 8586 and 3366 give
+                // netstat -ano|findstr /R /C:"TCP *[^ ]*:8586 " /C:"TCP *[^ ]*:3366 ". Each /C: is
+                // one alternative, matched only as a whole port in the local address column, so
+                // longer ports and connections to a remote port are not matched.
+                StringBuilder order = new StringBuilder("netstat -ano|findstr /R");
                 for (int i = 0; i < ports.Length; i++)
                 {
-                    order.Append(" :" + ports[i]);
+                    order.Append(" /C:\"TCP *[^ ]*:" + ports[i] + " \"");
                 }
-                order.Append("\"");
                 string output = runCMDorder_new2(order.ToString());
                 // No matching rows means no process holds these ports.
                 if (string.IsNullOrEmpty(output) || output.Trim().Length == 0)
@@ -117,8 +118,8 @@ namespace ADS.common
                     return true;
                 }
                 // Splits on each of the characters T, C and P, not on the word. A "LISTENING
-                // 4321" row leaves the piece "ENING       4321"; dropping its first five
-                // characters leaves the PID.
+                // 4321" row leaves the piece "ENING       4321" and an "ESTABLISHED 4321" row the
+                // piece "ABLISHED    4321"; the first word after the state is the PID.
                 string[] parts = output.Split("TCP".ToCharArray());
                 string part = "";
                 List<int> killed = new List<int>();
@@ -127,7 +128,7 @@ namespace ADS.common
                     part = parts[i];
                     if (!string.IsNullOrEmpty(part) && (part.StartsWith("ENING") || part.StartsWith("ABLISHED")))
                     {
-                        int pid = int.Parse(part.Substring(5).Trim());
+                        int pid = int.Parse(part.Substring(part.StartsWith("ENING") ? 5 : 8).Trim().Split()[0]);
                         // One PID can appear on several rows; it is killed once.
                         if (!killed.Contains(pid))
                         {
@@ -136,6 +137,7 @@ namespace ADS.common
                         }
                     }
                 }
+                return true;
             }
             catch (Exception) { }
             return false;
@@ -287,7 +289,7 @@ namespace ADS.common
                 StreamReader reader = process.StandardOutput;
                 string output = "";
                 string line = reader.ReadLine();
-                while (!reader.EndOfStream)
+                while (line != null)
                 {
                     output = output + line + "\r\n";
                     line = reader.ReadLine();
