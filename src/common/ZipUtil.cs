@@ -73,7 +73,7 @@ namespace ADS.common
         /// </summary>
         public static void ZipFiles(string topDirectoryName, string zipedFileName, int compresssionLevel, string password, string comment)
         {
-            using (ZipOutputStream zipStream = new ZipOutputStream(File.Open(zipedFileName, FileMode.OpenOrCreate)))
+            using (ZipOutputStream zipStream = new ZipOutputStream(File.Open(zipedFileName, FileMode.Create)))
             {
                 // 0 keeps the library's default level rather than storing uncompressed; other
                 // values are passed to SetLevel, whose range is 0 to 9.

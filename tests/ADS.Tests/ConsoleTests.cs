@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using ADS.common;
 using ADS.threads;
 using AuthTool.Threads;
+using ICSharpCode.SharpZipLib.Zip;
 using NUnit.Framework;
 
 namespace ADS.Tests
@@ -172,6 +173,18 @@ namespace ADS.Tests
         }
 
         [Test, Order(8)]
+        public void patchMadeOverALargerFileHoldsOnlyItsOwnEntries()
+        {
+            string patchfile = makePatch(null);
+            File.WriteAllBytes(patchfile, new byte[100000]);
+            ZipUtil.ZipFiles(Path.ChangeExtension(patchfile, null), patchfile, 0, null, null);
+            using (ZipFile zip = new ZipFile(patchfile))
+            {
+                Assert.That(zip.Count, Is.EqualTo(1));
+            }
+        }
+
+        [Test, Order(9)]
         public void patchWithTheWrongPasswordLeavesTheConsoleOpen()
         {
             upgrade(makePatch("not the password"));
@@ -181,7 +194,7 @@ namespace ADS.Tests
             Assert.That(File.Exists(Path.Combine(digital, "new.jpg")), Is.False);
         }
 
-        [Test, Order(9)]
+        [Test, Order(10)]
         public void patchStopsTheServerGetsItsFilesInAndClosesTheConsole()
         {
             get<ServerManager>("manager").start();
