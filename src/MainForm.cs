@@ -91,7 +91,13 @@ namespace ADS
       version_label.Text = LanguageUtil.instance().getString("versionlabel");
       toolStripMenuItem_offlin.Text = LanguageUtil.instance().getString("offlinelabel");
       notes_linkLabel.Text = LanguageUtil.instance().getString("opennotes");
+      // The replaced image is released, so a logo.png loaded on every switch is not left locked.
+      Image oldlogo = logo_picbox.BackgroundImage;
       logo_picbox.BackgroundImage = getLogoImage();
+      if (oldlogo != null)
+      {
+        oldlogo.Dispose();
+      }
       // Called again on every language switch to redraw the start/stop button in the new language;
       // Running is not changed because the argument is its own inverse.
       switchAdsBtn(!this.Running);
