@@ -117,7 +117,7 @@ namespace ADS
     {
       // A listener on port 8586, the port the web page is opened on, is taken to mean the server
       // is already running; nothing else is checked.
-      if (OSUtil.checkport(8586))
+      if (OSUtil.checkport(ConstantsKey.web_port))
       {
         Running = true;
         this.printLog("info", "-- the ADS program is running --");
@@ -428,7 +428,7 @@ namespace ADS
       LOG.debug("-- Ready to login the ADS...");
 
       //新开网页
-      System.Diagnostics.Process.Start("http://localhost:" + 8586 + "/Digital");
+      System.Diagnostics.Process.Start("http://localhost:" + ConstantsKey.web_port + "/Digital");
     }
     /// <summary>
     /// 升级按钮
